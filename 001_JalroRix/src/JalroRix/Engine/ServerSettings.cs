@@ -16,5 +16,8 @@ internal static class ServerSettings
     internal const string SlidesFtpUser = "<SLIDES_FTP_USER>";
     internal const string SlidesFtpPassword = "<SLIDES_FTP_PASSWORD>";
     internal const string SlidesPath = "/quiz-host.example/games/New Default Pre-Game Slides/pre-game slides";
-    internal const string ResultsConnection = "Server=203.0.113.10;Database=<DATABASE>;Uid=<DB_USER>;Pwd=<DB_PASSWORD>;";
+    /// <summary>
+    /// JALRORIX_RESULTS_CONNECTION, when set, points the results database at another server.
+    /// </summary>
+    internal static readonly string ResultsConnection = Environment.GetEnvironmentVariable("JALRORIX_RESULTS_CONNECTION") ?? "Server=203.0.113.10;Database=<DATABASE>;Uid=<DB_USER>;Pwd=<DB_PASSWORD>;";
 }
