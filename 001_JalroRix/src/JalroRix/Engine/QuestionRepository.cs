@@ -7,7 +7,7 @@ namespace JalroRix.Engine;
 
 internal sealed class QuestionRepository
 {
-    private const string QuestionPassword = "CHANGE_ME_QUESTION_DB_PASSWORD";
+    internal const string QuestionPassword = "CHANGE_ME_QUESTION_DB_PASSWORD";
     private readonly Random _random = new();
 
     /// <summary>
