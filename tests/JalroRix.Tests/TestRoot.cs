@@ -18,9 +18,13 @@ internal sealed class TestRoot : IDisposable
     {
         AppPaths.OverrideRootForTesting(Path);
         AppPaths.OverridePreferencesFileForTesting(System.IO.Path.Combine(Path, "prefs", "host-preferences.json"));
-        typeof(HostPreferencesStore).GetField("_current", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, null);
+        ReloadPreferences();
         FirstRunDatabaseSetup.Ensure(Path);
     }
+
+    /// <summary>Forgets the loaded preferences, so the next read loads the file again.</summary>
+    internal static void ReloadPreferences() =>
+        typeof(HostPreferencesStore).GetField("_current", BindingFlags.NonPublic | BindingFlags.Static)!.SetValue(null, null);
 
     internal static string QuestionPassword => (string)typeof(QuestionRepository)
         .GetField("QuestionPassword", BindingFlags.NonPublic | BindingFlags.Static)!.GetRawConstantValue()!;
