@@ -158,7 +158,7 @@ public class FtpTests(FtpServer server) : IClassFixture<FtpServer>
     {
         using var root = new TestRoot();
         server.Put("/authorization2.txt",
-            "other|UNKNOWN1|01/01/2020|tag|\r\ngarrivia|CODEWEEK|01/01/2020|venue-7|1\r\ngarrivia|codeexpd|01/01/2020|venue-8|\r\n");
+            "other|UNKNOWN1|01/01/2020|tag|\r\ngarrivia|CODEWEEK|01/01/0001|venue-7|7\r\ngarrivia|codeexpd|01/01/0001|venue-8|\r\n");
         string Refusal(string code, DateTime timestamp) => Assert.Throws<InvalidOperationException>(
             () => GameDownloadService.DownloadQuestionFileCore(code, Progress, default, Connect, timestamp)).Message;
 
