@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Microsoft.VisualBasic.CompilerServices;
-using ns0;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

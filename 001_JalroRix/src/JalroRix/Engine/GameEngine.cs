@@ -1541,7 +1541,7 @@ internal sealed class GameEngine : IAsyncDisposable
                 if (!_audience.IsAvailable)
                     throw new InvalidOperationException("Connect the audience display before showing a video slide.");
                 staged = new IsolatedSlideVideo();
-                staged.Open(path, full: true);
+                staged.Open(path, holdFirst: true);
                 // A video slide must render its first frame within six seconds before the audience
                 // is told to switch, so the screen never shows a blank video surface; a timeout or
                 // cancel throws here.

@@ -1,0 +1,8 @@
+namespace ns1;
+
+/// <summary>Values the classic forms hand back to their callers.</summary>
+internal static class Class22
+{
+	/// <summary>The password typed in Form_password; empty after Cancel.</summary>
+	internal static string string_12 = "";
+}
