@@ -1,4 +1,3 @@
-#pragma warning disable WFO1000 // the designer's controls are held in properties, as the form was written
 namespace GarriVia
 {
     [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
