@@ -21,7 +21,7 @@ internal static class FirstRunDatabaseSetup
                 TeamAddBonus INTEGER NOT NULL DEFAULT 0, LeagueNumber INTEGER NOT NULL DEFAULT 0);
             CREATE TABLE IF NOT EXISTS Rounds (
                 RoundID TEXT PRIMARY KEY, RoundName TEXT NOT NULL, RoundNumber INTEGER NOT NULL DEFAULT 0,
-                MaxScore INTEGER NOT NULL DEFAULT 0);
+                MaxScore INTEGER NOT NULL DEFAULT 0, CorrectAnswer TEXT NOT NULL DEFAULT '');
             CREATE TABLE IF NOT EXISTS Results (
                 TeamID TEXT NOT NULL, RoundID TEXT NOT NULL, Score INTEGER NOT NULL DEFAULT 0,
                 Answer TEXT NOT NULL DEFAULT '', Joker INTEGER NOT NULL DEFAULT 0);
