@@ -1,7 +1,8 @@
 // A stand-in for the vendor's licensing library Sgme.Licensing.Net10, which no package registry
 // serves. The real gate confirms the licence with the vendor's licence server; this stand-in has
 // no server to ask and ALWAYS refuses: CheckOrExit ends the program at every start, whatever the
-// licence file, setting or date. No key or code is made or accepted by it.
+// licence file, setting or date, and its update lookup always fails. No key or code is made or
+// accepted by it.
 using System.Windows;
 
 namespace Sgme.Licensing.Net10;
@@ -16,4 +17,11 @@ internal static class SgmeLicenseGate
             "Licence", MessageBoxButton.OK, MessageBoxImage.Error);
         Environment.Exit(1);
     }
+
+    /// <summary>
+    /// Asks the licence server whether a newer version exists; this stand-in has no server to ask,
+    /// so the lookup always fails.
+    /// </summary>
+    internal static Task<SgmeLicenseResult> CheckForUpdateAsync(string licenseFile) =>
+        Task.FromException<SgmeLicenseResult>(new InvalidOperationException($"The licence server could not be reached for {licenseFile}."));
 }
