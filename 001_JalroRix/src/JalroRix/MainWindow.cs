@@ -383,9 +383,9 @@ internal sealed class MainWindow : Window
     private async Task MusicFadeOptionsAsync()
     {
         using (var dialog = new global::GarriVia.options_fade()) dialog.ShowDialog();
-        var settings = global::GarriVia.My.MySettings.Default;
-        await Run("music_fade_options", string.Join('|', settings.music_fade_in_value, settings.music_fade_in_from_pause_enabled,
-            settings.music_fade_in_from_start_enabled, settings.music_fade_out_value, settings.music_fade_out_enabled));
+        var options = MusicFadeOptionsState.LoadCurrent();
+        await Run("music_fade_options", string.Join('|', options.FadeInSeconds, options.FadeInFromPause,
+            options.FadeInOnStart, options.FadeOutSeconds, options.FadeOutEnabled));
     }
 
     private UIElement BuildSlideshow()

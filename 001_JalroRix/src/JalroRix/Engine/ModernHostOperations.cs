@@ -289,7 +289,7 @@ internal static class ModernHostOperations
         ?? throw new InvalidOperationException($"'{name}' is not a round of the current game.");
 
     private static string LoadedRoundName(Main main) =>
-        $"Round {main.CurrentRound}-{(main.BonusQuestion ? "Bonus" : ActiveQuestion.Number.ToString())}";
+        QuestionStatsTracker.CurrentRoundName(false, main.CurrentRound, ActiveQuestion.Number, main.BonusQuestion);
 
     /// <summary>
     /// Keeps the loaded question's points and correct letter on its round, so answers of that
