@@ -66,8 +66,10 @@ internal sealed class AudienceWindow : Window
     {
         switch (message.Command)
         {
-            // A question or answer carries its State and no Command.
+            // A question or answer carries its State and no Command; it and the scoreboard take the
+            // screen from an overlay.
             case null:
+                CloseOverlay();
                 ShowQuestion(message);
                 break;
             case "blank":
@@ -95,6 +97,7 @@ internal sealed class AudienceWindow : Window
                 ShowQuestion(_question);
                 break;
             case "scoreboard":
+                CloseOverlay();
                 _question = null;
                 _timer = null;
                 _scoreboard = message;

@@ -9,11 +9,13 @@ namespace JalroRix.Tests;
 
 /// <summary>
 /// Debian's pyftpdlib on 127.0.0.1 and a free port, serving a temporary folder with one user;
-/// JALRORIX_FTP_HOST, _USER and _PASSWORD point every ModernFtpConnection at it.
+/// JALRORIX_FTP_HOST, _USER and _PASSWORD point every ModernFtpConnection but the game download's
+/// at it.
 /// </summary>
 public sealed class FtpServer : IDisposable
 {
     internal string Folder { get; } = Directory.CreateTempSubdirectory("jalrorix-ftp-").FullName;
+    internal string Url { get; }
     private readonly Process _process;
 
     public FtpServer()
@@ -35,6 +37,7 @@ public sealed class FtpServer : IDisposable
             try { using var probe = new TcpClient("127.0.0.1", port); break; }
             catch (SocketException) when (attempt < 100 && !_process.HasExited) { Thread.Sleep(100); }
         }
+        Url = $"ftp://127.0.0.1:{port}/";
         Environment.SetEnvironmentVariable("JALRORIX_FTP_HOST", $"127.0.0.1:{port}");
         Environment.SetEnvironmentVariable("JALRORIX_FTP_USER", "tester");
         Environment.SetEnvironmentVariable("JALRORIX_FTP_PASSWORD", "secret");
@@ -65,8 +68,8 @@ public class FtpTests(FtpServer server) : IClassFixture<FtpServer>
 {
     private static readonly IProgress<TransferProgress> Progress = new Progress<TransferProgress>();
 
-    private static ModernFtpConnection Connect() =>
-        new("ftp://ftp.quizfiles.example/", "downloads@quizfiles.example", "<FTP_PASSWORD>");
+    /// <summary>The game download's connection, opened on the test server's own URL.</summary>
+    private ModernFtpConnection Connect() => new(server.Url, "tester", "secret", redirect: false);
 
     [Fact]
     public async Task MediaDownloadFetchesWhatTheQuestionsReferenceAndPruneClearsTheRest()

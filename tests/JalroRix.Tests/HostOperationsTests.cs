@@ -31,7 +31,7 @@ public class HostOperationsTests
     private static string TeamPayload(string id, string name, int number, int players = 0, bool hidden = false, bool bonus = false, int league = 0) =>
         JsonSerializer.Serialize(new { id, name, number, players, hidden, bonus, leagueNumber = league });
 
-    /// <summary>Mirrors what the engine sets when it loads a question; question 5 is the Ante Up.</summary>
+    /// <summary>Mirrors what the engine sets and records when it loads a question; question 5 is the Ante Up.</summary>
     internal static void Load(int round, int number, string letter = "Bonus")
     {
         Loaded.CurrentRound = round;
@@ -41,6 +41,7 @@ public class HostOperationsTests
         ActiveQuestion.Number = number;
         ActiveQuestion.PointValue = round * 5;
         ActiveQuestion.CorrectLetter = letter;
+        ModernHostOperations.RecordLoadedQuestion(Loaded);
     }
 
     /// <summary>The payload of the scores editor's answer, clear and bonus commands.</summary>
@@ -98,16 +99,16 @@ public class HostOperationsTests
         StartGame(root);
         var alpha = AddTeam("Alpha", 1);
         var beta = AddTeam("Beta", 2);
+        // A round's answer sheets are scored after the next question was loaded.
         Load(2, 3, "C");
+        Load(2, 4, "B");
         ModernHostOperations.EnterAnswer(Loaded, Score("Round 2-3", alpha, "c"));
         ModernHostOperations.EnterAnswer(Loaded, Score("Round 2-3", beta, "A"));
-        var scores = ModernHostOperations.CaptureScores(Loaded);
+        var scores = ModernHostOperations.CaptureScores(Loaded, "Round 2-3");
         Assert.Equal(("Round 2-3", 10, "C", false), (scores.SelectedRound, scores.PointValue, scores.CorrectAnswer, scores.IsBonus));
         Assert.Equal([new Row(alpha, 1, "Alpha", 10, 10, "C", true, 0, false, true),
             new Row(beta, 2, "Beta", 0, 0, "A", true, 0, false, false)], scores.Scores);
 
-        // A later question does not change how the earlier round scores.
-        Load(2, 4, "B");
         ModernHostOperations.EnterAnswer(Loaded, Score("Round 2-3", beta, "C"));
         ModernHostOperations.ClearAnswer(Score("Round 2-3", alpha));
         scores = ModernHostOperations.CaptureScores(Loaded, "Round 2-3");

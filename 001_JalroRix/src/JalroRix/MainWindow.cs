@@ -190,7 +190,7 @@ internal sealed class MainWindow : Window
             _answers[i].FontWeight = correct ? FontWeights.Bold : FontWeights.Normal;
             _answers[i].Foreground = correct ? Brushes.ForestGreen : Brushes.Black;
         }
-        _correct.Text = "Answer: " + (string.IsNullOrEmpty(state.CorrectLetter) ? state.CorrectAnswer : $"{state.CorrectLetter}) {state.CorrectAnswer}");
+        _correct.Text = "Answer: " + (string.IsNullOrEmpty(state.CorrectLetter) || state.IsBonus || state.IsTiebreaker ? state.CorrectAnswer : $"{state.CorrectLetter}) {state.CorrectAnswer}");
         SetText(_notes, state.HostNotes);
         if (SetText(_script, state.GameScript)) _script.ScrollToEnd();
         SetButton(_load, state.LoadQuestionText, state.LoadQuestionEnabled);
@@ -465,7 +465,7 @@ internal sealed class MainWindow : Window
                 Command("Validate Media", "options_validate_media"),
                 Command("Fetch Slides", "options_fetch_slides"),
                 Command("Reset Questions", "options_reset_questions"),
-                Command("Delete Teams", "options_delete_teams"),
+                Button("Delete Teams", async () => { await Run("options_delete_teams"); await Run("request_teams", inform: false); }),
                 Command("Delete Results", "options_delete_results"),
                 Command("Restore Audience Display", "options_restore_audience"))));
     }
@@ -557,10 +557,13 @@ internal sealed class MainWindow : Window
         button.IsEnabled = enabled;
     }
 
-    /// <summary>A slider the host is dragging is not moved by the states that arrive meanwhile.</summary>
+    /// <summary>
+    /// A slider the host is dragging or clicking is not moved by the states that arrive meanwhile;
+    /// a click on the track moves the value without capturing the mouse.
+    /// </summary>
     private static void SetSlider(Slider slider, double value)
     {
-        if (!slider.IsMouseCaptureWithin) slider.Value = value;
+        if (!slider.IsMouseCaptureWithin && !(slider.IsMouseOver && Mouse.LeftButton == MouseButtonState.Pressed)) slider.Value = value;
     }
 
     /// <summary>

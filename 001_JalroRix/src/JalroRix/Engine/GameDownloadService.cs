@@ -52,7 +52,8 @@ internal static class GameDownloadService
             () => new ModernFtpConnection(
                 "ftp://ftp.quizfiles.example/",
                 "downloads@quizfiles.example",
-                "<FTP_PASSWORD>"),
+                "<FTP_PASSWORD>",
+                redirect: false),
             DateTime.Now);
 
     /// <summary>

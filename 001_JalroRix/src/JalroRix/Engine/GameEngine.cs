@@ -263,6 +263,7 @@ internal sealed class GameEngine : IAsyncDisposable
         JalroRix.ActiveQuestion.Round = _current.Round;
         JalroRix.ActiveQuestion.Number = _current.Number;
         JalroRix.ActiveQuestion.CorrectLetter = _current.CorrectLetter;
+        ModernHostOperations.RecordLoadedQuestion(_legacyState);
         // The host script shows only the answer text for Ante Up and tiebreaker questions, and the
         // letter plus the answer for multiple choice.
         _script.Add($"{RoundLabel(_current)}\n{(_current.IsBonus || _current.IsTiebreaker ? _current.CorrectAnswer : $"{_current.CorrectLetter}) {_current.CorrectAnswer}")}");

@@ -13,16 +13,17 @@ internal sealed record ModernFtpItem(string Name, long Size, bool IsDirectory);
 /// An open FTP session whose working folder is the path of the URL it was given. Paths starting
 /// with '/' are taken from the server root, others from that folder. JALRORIX_FTP_HOST (host[:port]),
 /// when set, replaces the URL's host, and then JALRORIX_FTP_USER and JALRORIX_FTP_PASSWORD, when
-/// set, replace the user and password.
+/// set, replace the user and password; a connection opened with redirect false (the game download,
+/// whose authorization list is read from the game server alone) ignores them.
 /// </summary>
 internal sealed class ModernFtpConnection : IDisposable
 {
     private readonly FtpClient _client;
 
-    internal ModernFtpConnection(string url, string user, string password)
+    internal ModernFtpConnection(string url, string user, string password, bool redirect = true)
     {
         var target = new Uri(url);
-        if (Environment.GetEnvironmentVariable("JALRORIX_FTP_HOST") is { Length: > 0 } host)
+        if (redirect && Environment.GetEnvironmentVariable("JALRORIX_FTP_HOST") is { Length: > 0 } host)
         {
             target = new Uri("ftp://" + host);
             user = Environment.GetEnvironmentVariable("JALRORIX_FTP_USER") ?? user;

@@ -147,7 +147,6 @@ internal static class ModernHostOperations
     internal static ScoresState CaptureScores(Main main, string? roundName = null)
     {
         using var connection = OpenRuntime();
-        RecordLoadedQuestion(connection, main);
         SyncWordBonus(connection);
         var rounds = ReadRounds(connection);
         var round = rounds.FirstOrDefault(item => item.Name == roundName)
@@ -200,7 +199,6 @@ internal static class ModernHostOperations
     {
         var request = Read<ScoreRequest>(json);
         using var connection = OpenRuntime();
-        RecordLoadedQuestion(connection, main);
         var round = FindRound(connection, request.Round);
         if (round.CorrectAnswer.Length == 0)
             throw new InvalidOperationException($"Load the question of {round.Name} before entering its answers.");
@@ -292,12 +290,13 @@ internal static class ModernHostOperations
         QuestionStatsTracker.CurrentRoundName(false, main.CurrentRound, ActiveQuestion.Number, main.BonusQuestion);
 
     /// <summary>
-    /// Keeps the loaded question's points and correct letter on its round, so answers of that
-    /// round can be scored after later questions. A tiebreaker has no round.
+    /// Keeps the loaded question's points and correct letter on its round when it is loaded, so
+    /// answers of that round can be scored after later questions. A tiebreaker has no round.
     /// </summary>
-    private static void RecordLoadedQuestion(SqliteConnection connection, Main main)
+    internal static void RecordLoadedQuestion(Main main)
     {
         if (main.TiebreakerActive) return;
+        using var connection = OpenRuntime();
         Execute(connection, "UPDATE Rounds SET MaxScore=@points,CorrectAnswer=@answer WHERE RoundName=@round",
             ("@points", ActiveQuestion.PointValue), ("@answer", ActiveQuestion.CorrectLetter), ("@round", LoadedRoundName(main)));
     }
