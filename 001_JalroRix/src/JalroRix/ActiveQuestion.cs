@@ -2,7 +2,7 @@ namespace JalroRix;
 
 /// <summary>
 /// The loaded question's point value, round, number and correct letter, set by the engine and read
-/// when answers are scored.
+/// when the loaded question is recorded on its round.
 /// </summary>
 internal static class ActiveQuestion
 {
