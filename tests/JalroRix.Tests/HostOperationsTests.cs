@@ -145,6 +145,13 @@ public class HostOperationsTests
 
         ModernHostOperations.ApplyBonus(Score("Round 1-Bonus", teams[2], score: 3));
         Assert.Equal(3, ModernHostOperations.CaptureScores(Loaded).Scores[2].TotalScore);
+
+        // The editor's marker turns green when a positive wager is typed on a ready row.
+        var row = new ScoreRow { BonusReady = true };
+        var changed = new List<string?>();
+        row.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
+        row.BonusScoreText = "5";
+        Assert.Contains("EnteredMarkerBrush", changed);
     }
 
     [Fact]
@@ -163,6 +170,13 @@ public class HostOperationsTests
         var scores = ModernHostOperations.CaptureScores(Loaded, "Round 1-1");
         Assert.Equal([(5, 2, "B"), (0, 8, "")], scores.Scores.Select(row => (row.RoundScore, row.TotalScore, row.Answer)));
         Assert.Equal(1, AnswerDistribution.Read("Round 1-1").Submitted);
+
+        // The editor's status colour follows a typed adjustment.
+        var row = new ScoreCorrectionRow();
+        var changed = new List<string?>();
+        row.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
+        row.CorrectionAmountText = "7";
+        Assert.Contains("CorrectionStatusBrush", changed);
     }
 
     [Fact]

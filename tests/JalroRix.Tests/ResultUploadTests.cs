@@ -19,14 +19,19 @@ public class ResultUploadTests(FtpServer server) : IClassFixture<FtpServer>
         File.WriteAllLines(Path.Combine(AppPaths.Results, "mgt-results-20200102-210000.svr"),
             [$"North|{team}|4|The Anchor|01/02/2020|57|3", $"North|{team}|2|The Anchor|01/02/2020|oops"]);
         File.WriteAllLines(Path.Combine(AppPaths.Results, "mgt-results-20200103-210000.svr"), [$"North|{team}|4| |01/03/2020|60|3"]);
+        // Its second row is refused by the database, so its first row must not stay inserted.
+        File.WriteAllLines(Path.Combine(AppPaths.Results, "mgt-results-20200104-210000.svr"),
+            [$"North|{team}|5|The Anchor|01/04/2020|40|3", $"North|{team}{new string('x', 200)}|5|The Anchor|01/04/2020|40|3"]);
         File.WriteAllText(Path.Combine(AppPaths.Results, "answers.csv"), "1,a");
         Directory.CreateDirectory(server.Local("/results"));
 
         var result = await ResultTransferService.UploadPendingAsync(new Progress<TransferProgress>(), default);
 
         Assert.Equal((1, 1), (result.ScoreFiles, result.OtherFiles));
-        Assert.StartsWith("mgt-results-20200103-210000.svr: A queued score row is missing its region or venue.", Assert.Single(result.Failures, failure => failure.StartsWith("mgt-")));
-        Assert.Equal(["mgt-results-20200103-210000.svr"], Directory.GetFiles(AppPaths.Results).Select(Path.GetFileName));
+        var failures = result.Failures.Where(failure => failure.StartsWith("mgt-")).ToArray();
+        Assert.StartsWith("mgt-results-20200103-210000.svr: A queued score row is missing its region or venue.", failures[0]);
+        Assert.StartsWith("mgt-results-20200104-210000.svr: Data too long for column 'TeamName'", failures[1]);
+        Assert.Equal(["mgt-results-20200103-210000.svr", "mgt-results-20200104-210000.svr"], Directory.GetFiles(AppPaths.Results).Select(Path.GetFileName).Order());
         Assert.Contains("mgt-results-20200103-210000.svr", File.ReadAllText(AppPaths.ResultUploadLog));
         Assert.Equal("1,a", File.ReadAllText(server.Local("/results/answers.csv")));
         using var connection = new MySqlConnection(ServerSettings.ResultsConnection);

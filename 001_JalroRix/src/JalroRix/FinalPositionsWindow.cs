@@ -80,9 +80,11 @@ internal sealed class FinalPositionsWindow : Window
             // Alt+Up and Alt+Down reorder the selected team. Plain arrow keys still move the
             // selection through the grid.
             if (Keyboard.Modifiers is not ModifierKeys.Alt) return;
-            if (e.Key is Key.Up or Key.Down)
+            // With Alt held the arrow comes as a system key.
+            var key = e.Key == Key.System ? e.SystemKey : e.Key;
+            if (key is Key.Up or Key.Down)
             {
-                Move(e.Key == Key.Up ? -1 : 1);
+                Move(key == Key.Up ? -1 : 1);
                 e.Handled = true;
             }
         };

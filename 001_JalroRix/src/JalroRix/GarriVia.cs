@@ -214,6 +214,7 @@ namespace JalroRix
                 {
                     _bonusScore = Math.Clamp(parsed, -9999, 9999);
                     OnPropertyChanged(nameof(BonusScore));
+                    OnPropertyChanged(nameof(EnteredMarkerBrush));
                 }
 
                 OnPropertyChanged(nameof(BonusScoreText));
@@ -435,6 +436,7 @@ namespace JalroRix
                 _correctionReady = value;
                 OnPropertyChanged(nameof(CorrectionReady));
                 OnPropertyChanged(nameof(CorrectionStatus));
+                OnPropertyChanged(nameof(CorrectionStatusBrush));
             }
         }
 

@@ -85,7 +85,19 @@ internal sealed partial class ScoresEditorWindow : Window
         Background = Media.Brushes.White;
         FontSize = SessionFontSize;
         _bottom = DialogButton("Close", true);
-        _bottom.Click += async (_, _) => await BottomAsync();
+        _bottom.Click += async (_, _) =>
+        {
+            // The button is off while a save is awaited, so a second click cannot send it again.
+            _bottom.IsEnabled = false;
+            try
+            {
+                await BottomAsync();
+            }
+            finally
+            {
+                _bottom.IsEnabled = true;
+            }
+        };
         Content = BuildLayout();
         // Columns are added after the layout exists. Apply runs last, so the first state fills
         // grids that are already set up.
@@ -278,6 +290,7 @@ internal sealed partial class ScoresEditorWindow : Window
         // The same _scores collection feeds both entry grids, and only one of them is visible at a
         // time.
         grid.ItemsSource = (System.Collections.IEnumerable)source;
+        grid.AutoGenerateColumns = false;
         grid.Margin = new Thickness(0);
         // NaN lets rows grow to fit their buttons and boxes. MinRowHeight sets the smallest size.
         grid.RowHeight = double.NaN;

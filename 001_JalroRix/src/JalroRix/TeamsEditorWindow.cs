@@ -126,7 +126,7 @@ internal sealed class TeamsEditorWindow : Window
     private static void AddField(Grid grid, int column, string label, UIElement control)
     { var panel = new StackPanel { Margin = new Thickness(column == 0 ? 0 : 5, 0, column == 5 ? 0 : 5, 0) }; panel.Children.Add(new TextBlock { Text = label, FontWeight = FontWeights.SemiBold, Margin = new Thickness(0,0,0,5) }); panel.Children.Add(control); Grid.SetColumn(panel, column); grid.Children.Add(panel); }
     private void ConfigureGrid()
-    { _grid.ItemsSource = _teams; _grid.Margin = new Thickness(0);
+    { _grid.ItemsSource = _teams; _grid.Margin = new Thickness(0); _grid.AutoGenerateColumns = false;
       _grid.SelectionChanged += (_,__) => SelectRow();
       _grid.Columns.Add(new DataGridTextColumn { Header = "Team Name", Binding = new Binding("Name"), Width = new DataGridLength(1, DataGridLengthUnitType.Star) });
       _grid.Columns.Add(new DataGridTextColumn { Header = "Number", Binding = new Binding("Number"), Width = 100 });

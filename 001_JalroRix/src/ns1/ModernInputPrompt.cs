@@ -88,17 +88,20 @@ internal static class ModernInputPrompt
 
     private static MessageBoxIcon ToMessageBoxIcon(Microsoft.VisualBasic.MsgBoxStyle style)
     {
-        if ((style & Microsoft.VisualBasic.MsgBoxStyle.Critical) == Microsoft.VisualBasic.MsgBoxStyle.Critical)
+        // The icon values share bits (Exclamation is Critical|Question), so the icon bits are
+        // compared whole.
+        Microsoft.VisualBasic.MsgBoxStyle icon = style & (Microsoft.VisualBasic.MsgBoxStyle.Critical | Microsoft.VisualBasic.MsgBoxStyle.Question | Microsoft.VisualBasic.MsgBoxStyle.Information);
+        if (icon == Microsoft.VisualBasic.MsgBoxStyle.Critical)
         {
             return MessageBoxIcon.Error;
         }
 
-        if ((style & Microsoft.VisualBasic.MsgBoxStyle.Question) == Microsoft.VisualBasic.MsgBoxStyle.Question)
+        if (icon == Microsoft.VisualBasic.MsgBoxStyle.Question)
         {
             return MessageBoxIcon.Question;
         }
 
-        if ((style & Microsoft.VisualBasic.MsgBoxStyle.Exclamation) == Microsoft.VisualBasic.MsgBoxStyle.Exclamation)
+        if (icon == Microsoft.VisualBasic.MsgBoxStyle.Exclamation)
         {
             return MessageBoxIcon.Warning;
         }
@@ -246,6 +249,8 @@ internal static class ModernInputPrompt
         string title,
         string defaultValue)
     {
+        // The form does not dispose a font it is given, so the font is disposed here.
+        using Font font = new("Segoe UI", 11F);
         using Form dialog = new()
         {
             Text = title,
@@ -257,7 +262,7 @@ internal static class ModernInputPrompt
             TopMost = true,
             AutoScaleMode = AutoScaleMode.Dpi,
             ClientSize = new Size(440, 165),
-            Font = new Font("Segoe UI", 11F)
+            Font = font
         };
         Label label = new()
         {

@@ -57,7 +57,8 @@ internal sealed partial class EventVenueDialog : UserControl
             selectedRegion = selectedRegion,
             selectedHost = selectedHost
         });
-        var state = await _command("event", "event_save", payload);
+        // No state at all is a failed save.
+        var state = await _command("event", "event_save", payload) ?? new HostState { ErrorMessage = "The event settings were not saved." };
         ApplyState(state);
         // True only when the returned state has no error message.
         return string.IsNullOrWhiteSpace(state.ErrorMessage);

@@ -150,6 +150,7 @@ internal sealed partial class ScoresDialog : UserControl
         _applying = true;
         try
         {
+            StatusBar.Severity = InfoBarSeverity.Error;
             StatusBar.Message = state.ErrorMessage ?? string.Empty;
             StatusBar.IsOpen = !string.IsNullOrWhiteSpace(state.ErrorMessage);
             // With no score rows, only the error bar is refreshed. The round, mode and counters
@@ -798,6 +799,13 @@ internal sealed partial class ScoresDialog : UserControl
             }
 
             var state = await _command("scores", "score_bonus_all", JsonSerializer.Serialize(pending));
+            // On an error the wagers stay ready and unsaved, and the dialog stays open for a retry.
+            if (!string.IsNullOrWhiteSpace(state.ErrorMessage))
+            {
+                ApplyState(state);
+                return false;
+            }
+
             _bonusSaved = true;
             foreach (var score in _scores)
             {

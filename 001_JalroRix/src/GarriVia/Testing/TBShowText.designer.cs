@@ -207,7 +207,7 @@ internal class TBShowText : Form
     private void TBShowText_Load(object sender, EventArgs e)
     {
         KeyPreview = true;
-        TheScreen.Width = checked(base.Width - Globals.Settings.screen_margin_right);
+        TheScreen.Width = checked(base.Width - Globals.Settings.screen_margin_right - Globals.Settings.screen_margin_left);
         TheScreen.Left = Globals.Settings.screen_margin_left;
         TheScreen.Top = Globals.Settings.screen_margin_top;
         TheScreen.Height = checked(base.Height - Globals.Settings.screen_margin_footer - Globals.Settings.screen_margin_top);

@@ -912,9 +912,11 @@ internal sealed class GameEngine : IAsyncDisposable
     {
         var year = string.Empty;
         var length = string.Empty;
-        try { using var file = TagLib.File.Create(path); year = file.Tag.Year == 0 ? string.Empty : file.Tag.Year.ToString(); length = file.Properties.Duration.ToString(@"m\:ss"); }
+        var size = string.Empty;
+        // A file deleted since it was listed keeps its row with a blank size.
+        try { size = new FileInfo(path).Length.ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + " B"; using var file = TagLib.File.Create(path); year = file.Tag.Year == 0 ? string.Empty : file.Tag.Year.ToString(); length = file.Properties.Duration.ToString(@"m\:ss"); }
         catch { }
-        return new() { Title = Path.GetFileNameWithoutExtension(path), Year = year, Size = new FileInfo(path).Length.ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + " B", Length = length, LastPlayed = playlist && _lastPlayed.TryGetValue(path, out var played) ? played.ToString("g") : string.Empty, DisplayIndex = index };
+        return new() { Title = Path.GetFileNameWithoutExtension(path), Year = year, Size = size, Length = length, LastPlayed = playlist && _lastPlayed.TryGetValue(path, out var played) ? played.ToString("g") : string.Empty, DisplayIndex = index };
     }
 
     private double GetDuration(string path)

@@ -106,17 +106,21 @@ internal static class ResultTransferService
         ValidateQueuedScoreFile(path);
         using var connection = new MySqlConnection(ServerSettings.ResultsConnection);
         connection.Open();
+        // The rows go in as one transaction, so a row that fails leaves none of the file inserted
+        // and the queued file can be uploaded again whole.
+        using var transaction = connection.BeginTransaction();
         var includeLeague = true;
         foreach (var line in System.IO.File.ReadLines(path))
         {
             var fields = line.Split('|');
             if (includeLeague)
             {
-                try { ExecuteScoreInsert(connection, fields, true); continue; }
+                try { ExecuteScoreInsert(connection, transaction, fields, true); continue; }
                 catch (MySqlException ex) when (ex.Number == 1054) { includeLeague = false; }
             }
-            ExecuteScoreInsert(connection, fields, includeLeague);
+            ExecuteScoreInsert(connection, transaction, fields, includeLeague);
         }
+        transaction.Commit();
     }
 
     internal static void ValidateQueuedScoreFile(string path)
@@ -128,9 +132,9 @@ internal static class ResultTransferService
             if (fields.Length < 6 || string.IsNullOrWhiteSpace(fields[0]) || string.IsNullOrWhiteSpace(fields[3])) throw new System.IO.InvalidDataException("A queued score row is missing its region or venue. Correct the saved result before uploading.");
         }
     }
-    private static void ExecuteScoreInsert(MySqlConnection connection, string[] fields, bool includeLeague)
+    private static void ExecuteScoreInsert(MySqlConnection connection, MySqlTransaction transaction, string[] fields, bool includeLeague)
     {
-        using var command = new MySqlCommand(includeLeague ? "INSERT INTO LeagueScores(Region,TeamName,NumPlayers,Venue,Date,Score,LeagueNumber) VALUES(@region,@name,@players,@venue,@date,@score,@league)" : "INSERT INTO LeagueScores(Region,TeamName,NumPlayers,Venue,Date,Score) VALUES(@region,@name,@players,@venue,@date,@score)", connection);
+        using var command = new MySqlCommand(includeLeague ? "INSERT INTO LeagueScores(Region,TeamName,NumPlayers,Venue,Date,Score,LeagueNumber) VALUES(@region,@name,@players,@venue,@date,@score,@league)" : "INSERT INTO LeagueScores(Region,TeamName,NumPlayers,Venue,Date,Score) VALUES(@region,@name,@players,@venue,@date,@score)", connection, transaction);
         // Unparseable numbers become 0 and an unparseable date becomes today. A missing seventh
         // field sends league 0.
         command.Parameters.AddWithValue("@region", fields[0]); command.Parameters.AddWithValue("@name", fields[1]); command.Parameters.AddWithValue("@players", ParseInt(fields[2])); command.Parameters.AddWithValue("@venue", fields[3]); command.Parameters.AddWithValue("@date", DateTime.TryParse(fields[4], CultureInfo.InvariantCulture, DateTimeStyles.None, out var played) ? played : DateTime.Today); command.Parameters.AddWithValue("@score", ParseInt(fields[5])); if (includeLeague) command.Parameters.AddWithValue("@league", fields.Length > 6 ? ParseInt(fields[6]) : 0);
