@@ -28,9 +28,9 @@ public class ResultUploadTests(FtpServer server) : IClassFixture<FtpServer>
         var result = await ResultTransferService.UploadPendingAsync(new Progress<TransferProgress>(), default);
 
         Assert.Equal((1, 1), (result.ScoreFiles, result.OtherFiles));
-        var failures = result.Failures.Where(failure => failure.StartsWith("mgt-")).ToArray();
-        Assert.StartsWith("mgt-results-20200103-210000.svr: A queued score row is missing its region or venue.", failures[0]);
-        Assert.StartsWith("mgt-results-20200104-210000.svr: Data too long for column 'TeamName'", failures[1]);
+        Assert.Collection(result.Failures.Where(failure => failure.StartsWith("mgt-")),
+            failure => Assert.StartsWith("mgt-results-20200103-210000.svr: A queued score row is missing its region or venue.", failure),
+            failure => Assert.StartsWith("mgt-results-20200104-210000.svr: Data too long for column 'TeamName'", failure));
         Assert.Equal(["mgt-results-20200103-210000.svr", "mgt-results-20200104-210000.svr"], Directory.GetFiles(AppPaths.Results).Select(Path.GetFileName).Order());
         Assert.Contains("mgt-results-20200103-210000.svr", File.ReadAllText(AppPaths.ResultUploadLog));
         Assert.Equal("1,a", File.ReadAllText(server.Local("/results/answers.csv")));
