@@ -3,7 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using JalroRix.Engine;
-using ns1;
+using GarriVia;
 
 namespace JalroRix.Tests;
 

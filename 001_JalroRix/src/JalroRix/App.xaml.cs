@@ -1,5 +1,5 @@
 using JalroRix.Engine;
-using ns1;
+using GarriVia;
 using System.Windows;
 using Sgme.Licensing.Net10;
 

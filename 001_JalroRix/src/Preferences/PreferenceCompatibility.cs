@@ -45,7 +45,7 @@ namespace Preferences
     }
 }
 
-namespace ns1
+namespace GarriVia
 {
     internal sealed class TextState
     {

@@ -5,7 +5,7 @@ using MySqlConnector;
 using System.Globalization;
 using System.IO;
 using JalroRix;
-using ns1;
+using GarriVia;
 
 /// <summary>
 /// Turns each team's game total into a pipe-delimited .svr queue file, then sends queued files to

@@ -11,7 +11,7 @@ using System.Net;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-namespace ns1;
+namespace GarriVia;
 
 /// <summary>
 /// Downloads every entry of Main.list_3 into a pre_game_slides folder under the current directory.

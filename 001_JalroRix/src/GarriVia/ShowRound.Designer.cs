@@ -10,7 +10,7 @@ using ns0;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-namespace ns1;
+namespace GarriVia;
 
 [DesignerGenerated]
 internal class ShowRound : Form

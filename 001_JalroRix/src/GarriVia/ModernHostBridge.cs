@@ -9,7 +9,7 @@ using System.Linq;
 using System.Text.Json;
 using ns0;
 
-namespace ns1;
+namespace GarriVia;
 
 internal static class ModernHostBridge
 {

@@ -11,7 +11,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using ns0;
 using ns2;
 
-namespace ns1;
+namespace GarriVia;
 
 [DesignerGenerated]
 internal class MGTriviaShowText : Form

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-namespace ns1;
+namespace GarriVia;
 
 /// <summary>
 /// Hands the typed password back through Class22.string_12. Cancel stores an empty string, so

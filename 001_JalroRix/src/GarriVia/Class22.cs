@@ -1,4 +1,4 @@
-namespace ns1;
+namespace GarriVia;
 
 /// <summary>Values the classic forms hand back to their callers.</summary>
 internal static class Class22

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-namespace ns1
+namespace GarriVia
 {
     /// <summary>
     /// Scales fonts, absolute table rows and columns, grid rows and columns, and the window size

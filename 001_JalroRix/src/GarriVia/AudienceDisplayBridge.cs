@@ -10,7 +10,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-namespace ns1
+namespace GarriVia
 {
     /// <summary>
     /// Starts and talks to the separate second-monitor audience display.

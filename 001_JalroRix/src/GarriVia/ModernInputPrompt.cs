@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace ns1;
+namespace GarriVia;
 
 internal static class ModernInputPrompt
 {

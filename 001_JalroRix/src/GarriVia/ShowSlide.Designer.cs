@@ -9,7 +9,7 @@ using ns0;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-namespace ns1;
+namespace GarriVia;
 
 [DesignerGenerated]
 internal class ShowSlide : Form
@@ -121,7 +121,7 @@ internal class ShowSlide : Form
     private void InitializeComponent()
     {
         TheScreen = new System.Windows.Forms.Panel();
-        SlideTableLayoutPanel = new ns1.Class8();
+        SlideTableLayoutPanel = new GarriVia.Class8();
         Label1 = new System.Windows.Forms.Label();
         slideshow_PictureBox = new System.Windows.Forms.PictureBox();
         TheScreen.SuspendLayout();

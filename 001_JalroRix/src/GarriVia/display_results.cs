@@ -1,6 +1,6 @@
 using System.Linq;
 
-namespace ns1;
+namespace GarriVia;
 
 [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated]
 internal class display_results : global::System.Windows.Forms.Form

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
 
-namespace ns1;
+namespace GarriVia;
 
 [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated]
 internal class UpdateMessage : global::System.Windows.Forms.Form

@@ -1,6 +1,6 @@
 using Microsoft.Data.Sqlite;
 using System.IO;
-namespace ns1
+namespace GarriVia
 {
     /// <summary>
     /// Keeps downloaded question sets in a theme folder beside the active database, and copies one

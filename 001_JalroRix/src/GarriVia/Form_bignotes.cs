@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-namespace ns1;
+namespace GarriVia;
 
 /// <summary>
 /// Fills the whole client area with one borderless, read-only, 36 pt text box. The 20 px form

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-namespace ns1;
+namespace GarriVia;
 
 [Microsoft.VisualBasic.CompilerServices.DesignerGenerated]
 internal partial class Options2 : Form
