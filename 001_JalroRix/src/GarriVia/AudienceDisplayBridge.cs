@@ -211,19 +211,19 @@ namespace GarriVia
                 {
                     if (string.Equals(main.string_23, "show_answer", StringComparison.OrdinalIgnoreCase)
                         && !string.IsNullOrWhiteSpace(main.string_15))
-                        candidates.Add(Path.Combine(Class22.string_0, "images", main.string_15));
-                    candidates.Add(Class22.string_1);
+                        candidates.Add(Path.Combine(Globals.string_0, "images", main.string_15));
+                    candidates.Add(Globals.string_1);
                 }
                 else
                 {
-                    candidates.Add(Class22.string_2);
-                    candidates.Add(Class22.string_1);
+                    candidates.Add(Globals.string_2);
+                    candidates.Add(Globals.string_1);
                 }
             }
             else
             {
-                candidates.Add(Class22.string_1);
-                candidates.Add(Class22.string_2);
+                candidates.Add(Globals.string_1);
+                candidates.Add(Globals.string_2);
             }
             // The first existing candidate wins, so the order of the Add calls above matters. An
             // empty string means no image.

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace GarriVia;
 
 /// <summary>
-/// Hands the typed password back through Class22.string_12. Cancel stores an empty string, so
+/// Hands the typed password back through Globals.EnteredPassword. Cancel stores an empty string, so
 /// callers cannot tell cancelling apart from an empty password.
 /// </summary>
 [DesignerGenerated]
@@ -290,13 +290,13 @@ internal class Form_password : Form
 	private void Button_cancel_Click(object sender, EventArgs e)
 	{
 		// The empty string is what callers see as cancelled.
-		Class22.string_12 = "";
+		Globals.EnteredPassword = "";
 		Close();
 	}
 
 	private void Button_ok_Click(object sender, EventArgs e)
 	{
-		Class22.string_12 = password_text.Text;
+		Globals.EnteredPassword = password_text.Text;
 		Close();
 	}
 

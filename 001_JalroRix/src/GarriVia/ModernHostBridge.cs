@@ -590,7 +590,7 @@ internal static class ModernHostBridge
         }
 
         // bool_14 decides which path is tried first. The first non-blank one that exists wins.
-        string[] candidates = main.bool_14 ? [Class22.string_1, Class22.string_2] : [Class22.string_2, Class22.string_1];
+        string[] candidates = main.bool_14 ? [Globals.string_1, Globals.string_2] : [Globals.string_2, Globals.string_1];
         return candidates.FirstOrDefault(path =>
                    !string.IsNullOrWhiteSpace(path) && File.Exists(path)) ??
                string.Empty;

@@ -1,8 +1,8 @@
 namespace GarriVia;
 
 /// <summary>Values the classic forms hand back to their callers.</summary>
-internal static class Class22
+internal static class Globals
 {
 	/// <summary>The password typed in Form_password; empty after Cancel.</summary>
-	internal static string string_12 = "";
+	internal static string EnteredPassword = "";
 }
