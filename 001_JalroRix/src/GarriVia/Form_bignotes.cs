@@ -53,28 +53,26 @@ internal class Form_bignotes : Form
 		{
 			if (__ENCList.Count == __ENCList.Capacity)
 			{
-				int index = 0;
-				int num = __ENCList.Count - 1;
-				int index2 = 0;
+				int writeIndex = 0;
+				int lastIndex = __ENCList.Count - 1;
+				int readIndex = 0;
 				while (true)
 				{
-					int num2 = index2;
-					int num3 = num;
-					if (num2 > num3)
+					if (readIndex > lastIndex)
 					{
 						break;
 					}
-					if (__ENCList[index2].IsAlive)
+					if (__ENCList[readIndex].IsAlive)
 					{
-						if (index2 != index)
+						if (readIndex != writeIndex)
 						{
-							__ENCList[index] = __ENCList[index2];
+							__ENCList[writeIndex] = __ENCList[readIndex];
 						}
-						index = checked(index + 1);
+						writeIndex = checked(writeIndex + 1);
 					}
-					index2 = checked(index2 + 1);
+					readIndex = checked(readIndex + 1);
 				}
-				__ENCList.RemoveRange(index, checked(__ENCList.Count - index));
+				__ENCList.RemoveRange(writeIndex, checked(__ENCList.Count - writeIndex));
 				__ENCList.Capacity = __ENCList.Count;
 			}
 			__ENCList.Add(new WeakReference(RuntimeHelpers.GetObjectValue(value)));
@@ -107,21 +105,17 @@ internal class Form_bignotes : Form
 		TextBox1.Dock = DockStyle.Fill;
 		TextBox1.Font = new Font("Microsoft Sans Serif", 36f, FontStyle.Bold, GraphicsUnit.Point, 0);
 		TextBox1.ForeColor = Color.Black;
-		var location= new Point(20, 20);
-		TextBox1.Location = location;
+		TextBox1.Location = new Point(20, 20);
 		TextBox1.Multiline = true;
 		TextBox1.Name = "TextBox1";
 		TextBox1.ReadOnly = true;
 		TextBox1.ScrollBars = ScrollBars.Vertical;
-		var size = new Size(769, 436);
-		TextBox1.Size = size;
+		TextBox1.Size = new Size(769, 436);
 		TextBox1.TabIndex = 0;
-		var autoScaleDimensions = new SizeF(6f, 13f);
-		base.AutoScaleDimensions = autoScaleDimensions;
+		base.AutoScaleDimensions = new SizeF(6f, 13f);
 		base.AutoScaleMode = AutoScaleMode.Font;
 		BackColor = Color.White;
-		size = new Size(809, 476);
-		base.ClientSize = size;
+		base.ClientSize = new Size(809, 476);
 		base.Controls.Add(TextBox1);
 		ForeColor = Color.Black;
 		base.FormBorderStyle = FormBorderStyle.FixedToolWindow;

@@ -78,15 +78,15 @@ internal class Form_password : Form
 		{
 			// Moves the handler from the old control to the new one, so replacing the check box
 			// never leaves a stale or doubled subscription.
-			EventHandler value2 = show_password_CheckedChanged;
+			EventHandler handler = show_password_CheckedChanged;
 			if (_show_password != null)
 			{
-				_show_password.CheckedChanged -= value2;
+				_show_password.CheckedChanged -= handler;
 			}
 			_show_password = value;
 			if (_show_password != null)
 			{
-				_show_password.CheckedChanged += value2;
+				_show_password.CheckedChanged += handler;
 			}
 		}
 	}
@@ -103,15 +103,15 @@ internal class Form_password : Form
 		set
 		{
 			// Same rewiring as for show_password, so each button keeps exactly one Click handler.
-			EventHandler value2 = Button_ok_Click;
+			EventHandler handler = Button_ok_Click;
 			if (_Button_ok != null)
 			{
-				_Button_ok.Click -= value2;
+				_Button_ok.Click -= handler;
 			}
 			_Button_ok = value;
 			if (_Button_ok != null)
 			{
-				_Button_ok.Click += value2;
+				_Button_ok.Click += handler;
 			}
 		}
 	}
@@ -127,15 +127,15 @@ internal class Form_password : Form
 		[DebuggerNonUserCode]
 		set
 		{
-			EventHandler value2 = Button_cancel_Click;
+			EventHandler handler = Button_cancel_Click;
 			if (_Button_cancel != null)
 			{
-				_Button_cancel.Click -= value2;
+				_Button_cancel.Click -= handler;
 			}
 			_Button_cancel = value;
 			if (_Button_cancel != null)
 			{
-				_Button_cancel.Click += value2;
+				_Button_cancel.Click += handler;
 			}
 		}
 	}
@@ -155,28 +155,26 @@ internal class Form_password : Form
 		{
 			if (__ENCList.Count == __ENCList.Capacity)
 			{
-				var index = 0;
-				var num = __ENCList.Count - 1;
-				var index2 = 0;
+				var writeIndex = 0;
+				var lastIndex = __ENCList.Count - 1;
+				var readIndex = 0;
 				while (true)
 				{
-					var num2 = index2;
-					var num3 = num;
-					if (num2 > num3)
+					if (readIndex > lastIndex)
 					{
 						break;
 					}
-					if (__ENCList[index2].IsAlive)
+					if (__ENCList[readIndex].IsAlive)
 					{
-						if (index2 != index)
+						if (readIndex != writeIndex)
 						{
-							__ENCList[index] = __ENCList[index2];
+							__ENCList[writeIndex] = __ENCList[readIndex];
 						}
-						index = checked(index + 1);
+						writeIndex = checked(writeIndex + 1);
 					}
-					index2 = checked(index2 + 1);
+					readIndex = checked(readIndex + 1);
 				}
-				__ENCList.RemoveRange(index, checked(__ENCList.Count - index));
+				__ENCList.RemoveRange(writeIndex, checked(__ENCList.Count - writeIndex));
 				__ENCList.Capacity = __ENCList.Count;
 			}
 			__ENCList.Add(new WeakReference(RuntimeHelpers.GetObjectValue(value)));
@@ -208,51 +206,39 @@ internal class Form_password : Form
 		Button_ok = new Button();
 		Button_cancel = new Button();
 		SuspendLayout();
-		var location = new Point(64, 11);
-		password_text.Location = location;
+		password_text.Location = new Point(64, 11);
 		password_text.Name = "password_text";
 		password_text.PasswordChar = '*';
-		var size = new Size(134, 20);
-		password_text.Size = size;
+		password_text.Size = new Size(134, 20);
 		password_text.TabIndex = 0;
 		Label1.AutoSize = true;
-		location = new Point(5, 14);
-		Label1.Location = location;
+		Label1.Location = new Point(5, 14);
 		Label1.Name = "Label1";
-		size = new Size(53, 13);
-		Label1.Size = size;
+		Label1.Size = new Size(53, 13);
 		Label1.TabIndex = 1;
 		Label1.Text = "Password";
 		show_password.AutoSize = true;
-		location = new Point(207, 12);
-		show_password.Location = location;
+		show_password.Location = new Point(207, 12);
 		show_password.Name = "show_password";
-		size = new Size(101, 17);
-		show_password.Size = size;
+		show_password.Size = new Size(101, 17);
 		show_password.TabIndex = 2;
 		show_password.Text = "Show password";
 		show_password.UseVisualStyleBackColor = true;
-		location = new Point(152, 37);
-		Button_ok.Location = location;
+		Button_ok.Location = new Point(152, 37);
 		Button_ok.Name = "Button_ok";
-		size = new Size(75, 23);
-		Button_ok.Size = size;
+		Button_ok.Size = new Size(75, 23);
 		Button_ok.TabIndex = 3;
 		Button_ok.Text = "OK";
 		Button_ok.UseVisualStyleBackColor = true;
-		location = new Point(233, 37);
-		Button_cancel.Location = location;
+		Button_cancel.Location = new Point(233, 37);
 		Button_cancel.Name = "Button_cancel";
-		size = new Size(75, 23);
-		Button_cancel.Size = size;
+		Button_cancel.Size = new Size(75, 23);
 		Button_cancel.TabIndex = 4;
 		Button_cancel.Text = "Cancel";
 		Button_cancel.UseVisualStyleBackColor = true;
-		var autoScaleDimensions = new SizeF(6f, 13f);
-		base.AutoScaleDimensions = autoScaleDimensions;
+		base.AutoScaleDimensions = new SizeF(6f, 13f);
 		base.AutoScaleMode = AutoScaleMode.Font;
-		size = new Size(315, 67);
-		base.ClientSize = size;
+		base.ClientSize = new Size(315, 67);
 		base.ControlBox = false;
 		base.Controls.Add(Button_cancel);
 		base.Controls.Add(Button_ok);

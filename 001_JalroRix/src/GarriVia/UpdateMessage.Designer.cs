@@ -23,7 +23,7 @@ internal class UpdateMessage : global::System.Windows.Forms.Form
 		[global::System.Diagnostics.DebuggerNonUserCode]
 		set
 		{
-			global::System.EventHandler handler = new global::System.EventHandler(Label1_Click);
+			global::System.EventHandler handler = Label1_Click;
 			if (_Label1 != null)
 			{
 				_Label1.Click -= handler;
@@ -46,29 +46,29 @@ internal class UpdateMessage : global::System.Windows.Forms.Form
 	[global::System.Diagnostics.DebuggerNonUserCode]
 	private static void TrackInstance(object instance)
 	{
-		lock (list)
+		lock (instanceList)
 		{
-			if (list.Count == list.Capacity)
+			if (instanceList.Count == instanceList.Capacity)
 			{
 				int target = 0;
-				int last = checked(list.Count - 1);
+				int last = checked(instanceList.Count - 1);
 				int index = 0;
 				while (index <= last)
 				{
-					if (list[index].IsAlive)
+					if (instanceList[index].IsAlive)
 					{
 						if (index != target)
 						{
-							list[target] = list[index];
+							instanceList[target] = instanceList[index];
 						}
 						target = checked(target + 1);
 					}
 					index = checked(index + 1);
 				}
-				list.RemoveRange(target, checked(list.Count - target));
-				list.Capacity = list.Count;
+				instanceList.RemoveRange(target, checked(instanceList.Count - target));
+				instanceList.Capacity = instanceList.Count;
 			}
-			list.Add(new global::System.WeakReference(RuntimeHelpers.GetObjectValue(instance)));
+			instanceList.Add(new global::System.WeakReference(RuntimeHelpers.GetObjectValue(instance)));
 		}
 	}
 
@@ -92,34 +92,33 @@ internal class UpdateMessage : global::System.Windows.Forms.Form
 	private void InitializeComponent()
 	{
 		Label1 = new global::System.Windows.Forms.Label();
-		((global::System.Windows.Forms.Control)this).SuspendLayout();
-		((global::System.Windows.Forms.Control)Label1).Dock = global::System.Windows.Forms.DockStyle.Fill;
-		((global::System.Windows.Forms.Control)Label1).Font = new global::System.Drawing.Font("Microsoft Sans Serif", 12f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
-		((global::System.Windows.Forms.Control)Label1).ForeColor = global::System.Drawing.Color.Black;
-		((global::System.Windows.Forms.Control)Label1).Location = new global::System.Drawing.Point(0, 0);
-		((global::System.Windows.Forms.Control)Label1).Name = "Label1";
-		((global::System.Windows.Forms.Control)Label1).Size = new global::System.Drawing.Size(192, 49);
-		((global::System.Windows.Forms.Control)Label1).TabIndex = 0;
-		((global::System.Windows.Forms.Control)Label1).Text = "Tag Updated";
+		SuspendLayout();
+		Label1.Dock = global::System.Windows.Forms.DockStyle.Fill;
+		Label1.Font = new global::System.Drawing.Font("Microsoft Sans Serif", 12f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
+		Label1.ForeColor = global::System.Drawing.Color.Black;
+		Label1.Location = new global::System.Drawing.Point(0, 0);
+		Label1.Name = "Label1";
+		Label1.Size = new global::System.Drawing.Size(192, 49);
+		Label1.TabIndex = 0;
+		Label1.Text = "Tag Updated";
 		Label1.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
-		global::System.Drawing.SizeF autoScaleDimensions = new global::System.Drawing.SizeF(6f, 13f);
-		((global::System.Windows.Forms.ContainerControl)(object)this).AutoScaleDimensions = autoScaleDimensions;
-		((global::System.Windows.Forms.ContainerControl)(object)this).AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
-		((global::System.Windows.Forms.Control)this).BackColor = global::System.Drawing.Color.FromArgb(192, 192, 255);
-		((global::System.Windows.Forms.Form)this).ClientSize = new global::System.Drawing.Size(192, 49);
-		((global::System.Windows.Forms.Control.ControlCollection)((global::System.Windows.Forms.Control)this).Controls).Add((global::System.Windows.Forms.Control)(object)Label1);
-		((global::System.Windows.Forms.Form)this).FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.None;
-		((global::System.Windows.Forms.Form)this).MaximizeBox = false;
-		((global::System.Windows.Forms.Form)this).MinimizeBox = false;
-		((global::System.Windows.Forms.Control)this).Name = "UpdateMessage";
-		((global::System.Windows.Forms.Form)this).StartPosition = global::System.Windows.Forms.FormStartPosition.CenterParent;
-		((global::System.Windows.Forms.Control)this).Text = "UpdateMessage";
-		((global::System.Windows.Forms.Control)this).ResumeLayout(false);
+		AutoScaleDimensions = new global::System.Drawing.SizeF(6f, 13f);
+		AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
+		BackColor = global::System.Drawing.Color.FromArgb(192, 192, 255);
+		ClientSize = new global::System.Drawing.Size(192, 49);
+		Controls.Add(Label1);
+		FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.None;
+		MaximizeBox = false;
+		MinimizeBox = false;
+		Name = "UpdateMessage";
+		StartPosition = global::System.Windows.Forms.FormStartPosition.CenterParent;
+		Text = "UpdateMessage";
+		ResumeLayout(false);
 	}
 
 	private void Label1_Click(object sender, global::System.EventArgs e)
 	{
 	}
 
-	private static List<global::System.WeakReference> list = new List<global::System.WeakReference>();
+	private static List<global::System.WeakReference> instanceList = new List<global::System.WeakReference>();
 }

@@ -51,16 +51,14 @@ internal class display_results : global::System.Windows.Forms.Form
             // This keeps it wired exactly once, to the current button. Assigning null just unhooks
             // it.
             global::System.EventHandler handler = copy_listbox_text_Click;
-            global::System.Windows.Forms.Button button = _copy_listbox_text;
-            if (button != null)
+            if (_copy_listbox_text != null)
             {
-                button.Click -= handler;
+                _copy_listbox_text.Click -= handler;
             }
             _copy_listbox_text = value;
-            button = _copy_listbox_text;
-            if (button != null)
+            if (_copy_listbox_text != null)
             {
-                button.Click += handler;
+                _copy_listbox_text.Click += handler;
             }
         }
     }
@@ -77,16 +75,14 @@ internal class display_results : global::System.Windows.Forms.Form
         set
         {
             global::System.EventHandler handler = close_display_errors_Click;
-            global::System.Windows.Forms.Button button = _close_display_errors;
-            if (button != null)
+            if (_close_display_errors != null)
             {
-                button.Click -= handler;
+                _close_display_errors.Click -= handler;
             }
             _close_display_errors = value;
-            button = _close_display_errors;
-            if (button != null)
+            if (_close_display_errors != null)
             {
-                button.Click += handler;
+                _close_display_errors.Click += handler;
             }
         }
     }
@@ -128,9 +124,7 @@ internal class display_results : global::System.Windows.Forms.Form
                 int readIndex = 0;
                 while (true)
                 {
-                    int current = readIndex;
-                    int limit = lastIndex;
-                    if (current > limit)
+                    if (readIndex > lastIndex)
                     {
                         break;
                     }
@@ -250,9 +244,7 @@ internal class display_results : global::System.Windows.Forms.Form
         int index = 0;
         while (true)
         {
-            int current = index;
-            int limit = lastIndex;
-            if (current <= limit)
+            if (index <= lastIndex)
             {
                 // Selecting everything lets the same SelectedItems join build the text. This
                 // relies on the MultiExtended mode; a single-select mode would keep only the last
