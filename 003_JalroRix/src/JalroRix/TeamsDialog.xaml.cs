@@ -192,7 +192,7 @@ internal sealed partial class TeamsDialog : UserControl
 
     private void FontDown_Click(object sender, RoutedEventArgs e)
     {
-        // Steps by 2 within 14 to 26; a start of 15 goes 17, 19 ... 25 and then stops at 26.
+        // Steps by 2 within 14 to 26; A+ from 15 goes 17, 19 ... 25 and then stops at 26.
         FontSize = Math.Max(14, FontSize - 2);
         SessionTeamFontSize = FontSize;
     }
