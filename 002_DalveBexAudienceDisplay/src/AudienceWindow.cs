@@ -204,7 +204,7 @@ internal sealed class AudienceWindow : Window
         var text = new StackPanel { VerticalAlignment = VerticalAlignment.Center };
         text.Children.Add(Text(message.Question, 54, weight: FontWeights.Bold));
         var marked = false;
-        for (var i = 0; i < Math.Min(4, message.Answers?.Length ?? 0); i++)
+        for (var i = 0; i < Math.Min(Letters.Length, message.Answers?.Length ?? 0); i++)
         {
             if (string.IsNullOrEmpty(message.Answers![i])) continue;
             var correct = answerShown && string.Equals(message.CorrectLetter, Letters[i], StringComparison.OrdinalIgnoreCase);
