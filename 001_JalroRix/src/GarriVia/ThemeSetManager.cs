@@ -45,7 +45,7 @@ namespace GarriVia
         internal static ThemeFetchResult FetchThemesCore(
             Func<ModernFtpConnection> connect)
         {
-            JalroRix.Engine.PendingResultsGuard.EnsureNoPendingResults();
+            PendingResultsGuard.EnsureNoPendingResults();
 
             var folder = GetThemeFolder();
             Directory.CreateDirectory(folder);
@@ -129,7 +129,7 @@ namespace GarriVia
         /// </summary>
         internal static void EnableTheme(string themeName)
         {
-            JalroRix.Engine.PendingResultsGuard.EnsureNoPendingResults();
+            PendingResultsGuard.EnsureNoPendingResults();
 
             string normalized = NormalizeThemeName(themeName);
             string source = Path.Combine(GetThemeFolder(), normalized + ".db3");
@@ -281,7 +281,7 @@ namespace GarriVia
             string connection =
                 "data source=" + path + "; Version=3;Password="
                 + EventVenueSettings.DatabasePassword + ";";
-            using JalroRix.Engine.DatabaseConnection database =
+            using DatabaseConnection database =
                 new(connection);
             database.Open();
             using SqliteCommand command = new(

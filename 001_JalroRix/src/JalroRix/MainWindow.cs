@@ -382,7 +382,7 @@ internal sealed class MainWindow : Window
     /// </summary>
     private async Task MusicFadeOptionsAsync()
     {
-        using (var dialog = new global::GarriVia.options_fade()) dialog.ShowDialog();
+        using (var dialog = new options_fade()) dialog.ShowDialog();
         var options = MusicFadeOptionsState.LoadCurrent();
         await Run("music_fade_options", string.Join('|', options.FadeInSeconds, options.FadeInFromPause,
             options.FadeInOnStart, options.FadeOutSeconds, options.FadeOutEnabled));

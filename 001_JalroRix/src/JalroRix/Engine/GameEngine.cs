@@ -259,10 +259,10 @@ internal sealed class GameEngine : IAsyncDisposable
         _legacyState.TiebreakerActive = _current.IsTiebreaker;
         _legacyState.CurrentRound = _current.Round;
         _legacyState.Label_round_dalvebex.Text = RoundLabel(_current);
-        JalroRix.ActiveQuestion.PointValue = _current.PointValue;
-        JalroRix.ActiveQuestion.Round = _current.Round;
-        JalroRix.ActiveQuestion.Number = _current.Number;
-        JalroRix.ActiveQuestion.CorrectLetter = _current.CorrectLetter;
+        ActiveQuestion.PointValue = _current.PointValue;
+        ActiveQuestion.Round = _current.Round;
+        ActiveQuestion.Number = _current.Number;
+        ActiveQuestion.CorrectLetter = _current.CorrectLetter;
         ModernHostOperations.RecordLoadedQuestion(_legacyState);
         // The host script shows only the answer text for Ante Up and tiebreaker questions, and the
         // letter plus the answer for multiple choice.
@@ -933,7 +933,7 @@ internal sealed class GameEngine : IAsyncDisposable
     }
 
     private HostState MusicSetFolder(string folder) { HostPreferencesStore.Current.MusicFolder = folder?.Trim() ?? string.Empty; HostPreferencesStore.Save(); LoadMusicFolder(folder, HostPreferencesStore.Current.MusicUseSubfolders); return CaptureMusicState(); }
-    private HostState MusicSetSubfolders(bool flag) { HostPreferencesStore.Current.MusicUseSubfolders = flag; HostPreferencesStore.Save(); LoadMusicFolder(HostPreferencesStore.Current.MusicFolder, flag); return CaptureMusicState(); }
+    private HostState MusicSetSubfolders(bool enabled) { HostPreferencesStore.Current.MusicUseSubfolders = enabled; HostPreferencesStore.Save(); LoadMusicFolder(HostPreferencesStore.Current.MusicFolder, enabled); return CaptureMusicState(); }
     private HostState MusicAddAll() { foreach (var path in _musicLibrary) if (!_musicPlaylist.Contains(path, StringComparer.OrdinalIgnoreCase)) _musicPlaylist.Add(path); return CaptureMusicState(); }
     private HostState MusicAddSelected(int[]? indexes) { foreach (var index in indexes ?? []) if (index >= 0 && index < _musicLibrary.Count && !_musicPlaylist.Contains(_musicLibrary[index], StringComparer.OrdinalIgnoreCase)) _musicPlaylist.Add(_musicLibrary[index]); return CaptureMusicState(); }
     /// <summary>
@@ -1012,7 +1012,7 @@ internal sealed class GameEngine : IAsyncDisposable
         return CaptureMusicState();
     }
     private HostState MusicSeek(string? value) { if (double.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var percent)) _musicAudio.Seek(percent / 100); return CaptureMusicState(); }
-    private HostState MusicRemoveWhenPlayed(bool flag) { HostPreferencesStore.Current.RemoveWhenPlayed = flag; HostPreferencesStore.Save(); return CaptureMusicState(); }
+    private HostState MusicRemoveWhenPlayed(bool enabled) { HostPreferencesStore.Current.RemoveWhenPlayed = enabled; HostPreferencesStore.Save(); return CaptureMusicState(); }
     private HostState MusicPlaylistName(string? value) { _playlistName = string.IsNullOrWhiteSpace(value) ? "Un-named" : value.Trim(); return CaptureMusicState(); }
     /// <summary>
     /// Lines that are not existing files are dropped when a playlist is opened.
@@ -1178,7 +1178,7 @@ internal sealed class GameEngine : IAsyncDisposable
         ScheduleSlideAdvance();
         return CaptureSlideshowState();
     }
-    private HostState SlideshowLoop(bool flag) { HostPreferencesStore.Current.SlideshowLoop = flag; HostPreferencesStore.Save(); return CaptureSlideshowState(); }
+    private HostState SlideshowLoop(bool enabled) { HostPreferencesStore.Current.SlideshowLoop = enabled; HostPreferencesStore.Save(); return CaptureSlideshowState(); }
     /// <summary>
     /// Values that do not parse are ignored; 0 turns auto-advance off and the maximum is one hour.
     /// </summary>
