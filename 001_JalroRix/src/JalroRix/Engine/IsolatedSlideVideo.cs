@@ -130,8 +130,7 @@ internal sealed class IsolatedSlideVideo : IDisposable
     {
         try
         {
-            const int width = 1280, height = 768, bytesPerPixel = 4;
-            var pixels = new byte[width * height * bytesPerPixel];
+            var pixels = new byte[SharedVideoFrames.FrameBytes];
             while (!_stop.IsCancellationRequested)
             {
                 if (_paused && PresentedFrames > 0)
