@@ -415,15 +415,14 @@ internal partial class Options2 : Form
 		[System.Diagnostics.DebuggerNonUserCode]
 		set
 		{
-			EventHandler value2 = fontsize_ComboBox_SelectedIndexChanged;
 			if (_fontsize_ComboBox != null)
 			{
-				_fontsize_ComboBox.SelectedIndexChanged -= value2;
+				_fontsize_ComboBox.SelectedIndexChanged -= fontsize_ComboBox_SelectedIndexChanged;
 			}
 			_fontsize_ComboBox = value;
 			if (_fontsize_ComboBox != null)
 			{
-				_fontsize_ComboBox.SelectedIndexChanged += value2;
+				_fontsize_ComboBox.SelectedIndexChanged += fontsize_ComboBox_SelectedIndexChanged;
 			}
 		}
 	}
@@ -559,21 +558,18 @@ internal partial class Options2 : Form
 		[System.Diagnostics.DebuggerNonUserCode]
 		set
 		{
-			EventHandler value2 = method_10;
-			KeyPressEventHandler value3 = method_9;
-			EventHandler value4 = method_3;
 			if (_cellpadding_width != null)
 			{
-				_cellpadding_width.TextChanged -= value2;
-				_cellpadding_width.KeyPress -= value3;
-				_cellpadding_width.Leave -= value4;
+				_cellpadding_width.TextChanged -= method_10;
+				_cellpadding_width.KeyPress -= method_9;
+				_cellpadding_width.Leave -= method_3;
 			}
 			_cellpadding_width = value;
 			if (_cellpadding_width != null)
 			{
-				_cellpadding_width.TextChanged += value2;
-				_cellpadding_width.KeyPress += value3;
-				_cellpadding_width.Leave += value4;
+				_cellpadding_width.TextChanged += method_10;
+				_cellpadding_width.KeyPress += method_9;
+				_cellpadding_width.Leave += method_3;
 			}
 		}
 	}
@@ -604,21 +600,18 @@ internal partial class Options2 : Form
 		[System.Diagnostics.DebuggerNonUserCode]
 		set
 		{
-			EventHandler value2 = method_8;
-			KeyPressEventHandler value3 = method_7;
-			EventHandler value4 = method_2;
 			if (_cellpadding_vertical != null)
 			{
-				_cellpadding_vertical.TextChanged -= value2;
-				_cellpadding_vertical.KeyPress -= value3;
-				_cellpadding_vertical.Leave -= value4;
+				_cellpadding_vertical.TextChanged -= method_8;
+				_cellpadding_vertical.KeyPress -= method_7;
+				_cellpadding_vertical.Leave -= method_2;
 			}
 			_cellpadding_vertical = value;
 			if (_cellpadding_vertical != null)
 			{
-				_cellpadding_vertical.TextChanged += value2;
-				_cellpadding_vertical.KeyPress += value3;
-				_cellpadding_vertical.Leave += value4;
+				_cellpadding_vertical.TextChanged += method_8;
+				_cellpadding_vertical.KeyPress += method_7;
+				_cellpadding_vertical.Leave += method_2;
 			}
 		}
 	}
@@ -649,21 +642,18 @@ internal partial class Options2 : Form
 		[System.Diagnostics.DebuggerNonUserCode]
 		set
 		{
-			EventHandler value2 = method_6;
-			KeyPressEventHandler value3 = method_5;
-			EventHandler value4 = method_1;
 			if (_cellpadding_horizontal != null)
 			{
-				_cellpadding_horizontal.TextChanged -= value2;
-				_cellpadding_horizontal.KeyPress -= value3;
-				_cellpadding_horizontal.Leave -= value4;
+				_cellpadding_horizontal.TextChanged -= method_6;
+				_cellpadding_horizontal.KeyPress -= method_5;
+				_cellpadding_horizontal.Leave -= method_1;
 			}
 			_cellpadding_horizontal = value;
 			if (_cellpadding_horizontal != null)
 			{
-				_cellpadding_horizontal.TextChanged += value2;
-				_cellpadding_horizontal.KeyPress += value3;
-				_cellpadding_horizontal.Leave += value4;
+				_cellpadding_horizontal.TextChanged += method_6;
+				_cellpadding_horizontal.KeyPress += method_5;
+				_cellpadding_horizontal.Leave += method_1;
 			}
 		}
 	}
@@ -754,15 +744,14 @@ internal partial class Options2 : Form
 		[System.Diagnostics.DebuggerNonUserCode]
 		set
 		{
-			EventHandler value2 = display1_fore_Click;
 			if (_display1_fore != null)
 			{
-				_display1_fore.Click -= value2;
+				_display1_fore.Click -= display1_fore_Click;
 			}
 			_display1_fore = value;
 			if (_display1_fore != null)
 			{
-				_display1_fore.Click += value2;
+				_display1_fore.Click += display1_fore_Click;
 			}
 		}
 	}
@@ -808,15 +797,14 @@ internal partial class Options2 : Form
 		[System.Diagnostics.DebuggerNonUserCode]
 		set
 		{
-			EventHandler value2 = display1_back_Click;
 			if (_display1_back != null)
 			{
-				_display1_back.Click -= value2;
+				_display1_back.Click -= display1_back_Click;
 			}
 			_display1_back = value;
 			if (_display1_back != null)
 			{
-				_display1_back.Click += value2;
+				_display1_back.Click += display1_back_Click;
 			}
 		}
 	}
@@ -832,18 +820,16 @@ internal partial class Options2 : Form
 		[System.Diagnostics.DebuggerNonUserCode]
 		set
 		{
-			EventHandler value2 = method_4;
-			DrawItemEventHandler value3 = method_0;
 			if (_fontnamecombo != null)
 			{
-				_fontnamecombo.SelectedIndexChanged -= value2;
-				_fontnamecombo.DrawItem -= value3;
+				_fontnamecombo.SelectedIndexChanged -= method_4;
+				_fontnamecombo.DrawItem -= method_0;
 			}
 			_fontnamecombo = value;
 			if (_fontnamecombo != null)
 			{
-				_fontnamecombo.SelectedIndexChanged += value2;
-				_fontnamecombo.DrawItem += value3;
+				_fontnamecombo.SelectedIndexChanged += method_4;
+				_fontnamecombo.DrawItem += method_0;
 			}
 		}
 	}
