@@ -52,17 +52,14 @@ internal class Form_ScreenSelection : global::System.Windows.Forms.Form
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            EventHandler value2 = btnOK_Click;
-            Button btnOK = _btnOK;
-            if (btnOK != null)
+            if (this._btnOK != null)
             {
-                btnOK.Click -= value2;
+                this._btnOK.Click -= btnOK_Click;
             }
             this._btnOK = value;
-            btnOK = _btnOK;
-            if (btnOK != null)
+            if (this._btnOK != null)
             {
-                btnOK.Click += value2;
+                this._btnOK.Click += btnOK_Click;
             }
         }
     }
