@@ -95,8 +95,8 @@ internal class Form_ScreenSelection : global::System.Windows.Forms.Form
             if (instanceList.Count == instanceList.Capacity)
             {
                 int i = 0;
-                int num = checked(instanceList.Count - 1);
-                for (int j = 0; j <= num; j = checked(j + 1))
+                int last = checked(instanceList.Count - 1);
+                for (int j = 0; j <= last; j = checked(j + 1))
                 {
                     if (instanceList[j].IsAlive)
                     {
