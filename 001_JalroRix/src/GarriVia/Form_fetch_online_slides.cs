@@ -76,28 +76,26 @@ internal class Form_fetch_online_slides : Form
 		{
 			if (__ENCList.Count == __ENCList.Capacity)
 			{
+				int target = 0;
+				int last = __ENCList.Count - 1;
 				int index = 0;
-				int num = __ENCList.Count - 1;
-				int index2 = 0;
 				while (true)
 				{
-					int num2 = index2;
-					int num3 = num;
-					if (num2 > num3)
+					if (index > last)
 					{
 						break;
 					}
-					if (__ENCList[index2].IsAlive)
+					if (__ENCList[index].IsAlive)
 					{
-						if (index2 != index)
+						if (index != target)
 						{
-							__ENCList[index] = __ENCList[index2];
+							__ENCList[target] = __ENCList[index];
 						}
-						index = checked(index + 1);
+						target = checked(target + 1);
 					}
-					index2 = checked(index2 + 1);
+					index = checked(index + 1);
 				}
-				__ENCList.RemoveRange(index, checked(__ENCList.Count - index));
+				__ENCList.RemoveRange(target, checked(__ENCList.Count - target));
 				__ENCList.Capacity = __ENCList.Count;
 			}
 			__ENCList.Add(new WeakReference(RuntimeHelpers.GetObjectValue(value)));
