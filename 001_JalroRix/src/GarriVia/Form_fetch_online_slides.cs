@@ -198,9 +198,8 @@ internal class Form_fetch_online_slides : Form
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				var ex2 = ex;
 				failedCount = checked(failedCount + 1);
-				errors = errors + "\r\nCould not fetch slide: " + fileName + "\r\n" + ex2.ToString();
+				errors = errors + "\r\nCould not fetch slide: " + fileName + "\r\n" + ex.ToString();
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -215,20 +214,18 @@ internal class Form_fetch_online_slides : Form
 				Class26.Settings.Save();
 				// Lists every image in the folder, not just the ones downloaded now. The sort puts
 				// them in name order because they share one folder.
-				var array = new string[] { "*.jpg", "*.jpeg", "*.bmp", "*.png", "*.gif" }.SelectMany((string searchPattern) => Directory.GetFiles(Class26.Settings.slideshow_folder, searchPattern)).ToArray();
-				Array.Sort(array);
+				var imageFiles = new string[] { "*.jpg", "*.jpeg", "*.bmp", "*.png", "*.gif" }.SelectMany((string searchPattern) => Directory.GetFiles(Class26.Settings.slideshow_folder, searchPattern)).ToArray();
+				Array.Sort(imageFiles);
 				Class1.Forms.Main.SlideShowFolderListBox.Items.Clear();
-				var array2 = array;
-				foreach (var item in array2)
+				foreach (var imageFile in imageFiles)
 				{
-					Class1.Forms.Main.SlideShowFolderListBox.Items.Add(Path.GetFileName(item));
+					Class1.Forms.Main.SlideShowFolderListBox.Items.Add(Path.GetFileName(imageFile));
 				}
 				Class1.Forms.Main.SlideShowSelectedListBox.Items.Clear();
 				// Every listed file is also selected, so the whole folder plays.
-				foreach (var item2 in Class1.Forms.Main.SlideShowFolderListBox.Items)
+				foreach (var item in Class1.Forms.Main.SlideShowFolderListBox.Items)
 				{
-					var objectValue = RuntimeHelpers.GetObjectValue(item2);
-					Class1.Forms.Main.SlideShowSelectedListBox.Items.Add(objectValue.ToString());
+					Class1.Forms.Main.SlideShowSelectedListBox.Items.Add(RuntimeHelpers.GetObjectValue(item).ToString());
 				}
 			}
 			Close();
