@@ -71,28 +71,26 @@ internal class ShowText : Form
 		{
 			if (instances.Count == instances.Capacity)
 			{
-				int num = 0;
-				int num2 = checked(instances.Count - 1);
-				int num3 = 0;
+				int target = 0;
+				int last = checked(instances.Count - 1);
+				int index = 0;
 				while (true)
 				{
-					int num4 = num3;
-					int num5 = num2;
-					if (num4 > num5)
+					if (index > last)
 					{
 						break;
 					}
-					if (instances[num3].IsAlive)
+					if (instances[index].IsAlive)
 					{
-						if (num3 != num)
+						if (index != target)
 						{
-							instances[num] = instances[num3];
+							instances[target] = instances[index];
 						}
-						num = checked(num + 1);
+						target = checked(target + 1);
 					}
-					num3 = checked(num3 + 1);
+					index = checked(index + 1);
 				}
-				instances.RemoveRange(num, checked(instances.Count - num));
+				instances.RemoveRange(target, checked(instances.Count - target));
 				instances.Capacity = instances.Count;
 			}
 			instances.Add(new WeakReference(RuntimeHelpers.GetObjectValue(instance)));
