@@ -121,16 +121,7 @@ internal class TBShowText : Form
     {
         try
         {
-            int num;
             if (disposing && components != null)
-            {
-                num = 1;
-            }
-            else
-            {
-                num = 0;
-            }
-            if (num != 0)
             {
                 components.Dispose();
             }
