@@ -57,9 +57,9 @@ internal class ShowText : Form
 	[DebuggerNonUserCode]
 	public ShowText()
 	{
-		base.FormClosing += new FormClosingEventHandler(ShowText_FormClosing);
-		base.KeyDown += new KeyEventHandler(ShowText_KeyDown);
-		base.Load += new EventHandler(ShowText_Load);
+		base.FormClosing += ShowText_FormClosing;
+		base.KeyDown += ShowText_KeyDown;
+		base.Load += ShowText_Load;
 		TrackInstance(this);
 		InitializeComponent();
 	}

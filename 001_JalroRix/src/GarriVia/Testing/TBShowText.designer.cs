@@ -76,9 +76,9 @@ internal class TBShowText : Form
     [DebuggerNonUserCode]
     public TBShowText()
     {
-        base.FormClosing += new FormClosingEventHandler(TBShowText_FormClosing);
-        base.KeyDown += new KeyEventHandler(TBShowText_KeyDown);
-        base.Load += new EventHandler(TBShowText_Load);
+        base.FormClosing += TBShowText_FormClosing;
+        base.KeyDown += TBShowText_KeyDown;
+        base.Load += TBShowText_Load;
         TrackInstance(this);
         InitializeComponent();
     }
