@@ -170,8 +170,7 @@ internal class ShowRound : Form
         TheScreen.Name = "TheScreen";
         TheScreen.Size = new System.Drawing.Size(731, 346);
         TheScreen.TabIndex = 4;
-        System.Drawing.SizeF autoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-        base.AutoScaleDimensions = autoScaleDimensions;
+        base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
         base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         base.ClientSize = new System.Drawing.Size(735, 350);
         base.ControlBox = false;

@@ -171,8 +171,7 @@ internal class ShowSlide : Form
         slideshow_PictureBox.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
         slideshow_PictureBox.TabIndex = 1;
         slideshow_PictureBox.TabStop = false;
-        System.Drawing.SizeF autoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-        base.AutoScaleDimensions = autoScaleDimensions;
+        base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
         base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         base.ClientSize = new System.Drawing.Size(909, 482);
         base.ControlBox = false;
