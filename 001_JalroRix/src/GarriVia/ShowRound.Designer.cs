@@ -233,27 +233,27 @@ internal class ShowRound : Form
         }
         if (e.KeyCode == Keys.D2)
         {
-            IEnumerator enumerator2 = tlp.Controls.GetEnumerator();
+            IEnumerator enumerator = tlp.Controls.GetEnumerator();
             try
             {
-                while (enumerator2.MoveNext())
+                while (enumerator.MoveNext())
                 {
-                    Control control2 = (Control)enumerator2.Current;
-                    TableLayoutPanelCellPosition cellPosition2 = tlp.GetCellPosition(control2);
-                    if ((cellPosition2.Column == 0 || cellPosition2.Column == 1) && (Operators.CompareString(control2.Text, "2nd", TextCompare: false) == 0 || Operators.CompareString(control2.Text, "2", TextCompare: false) == 0))
+                    Control control = (Control)enumerator.Current;
+                    TableLayoutPanelCellPosition cellPosition = tlp.GetCellPosition(control);
+                    if ((cellPosition.Column == 0 || cellPosition.Column == 1) && (Operators.CompareString(control.Text, "2nd", TextCompare: false) == 0 || Operators.CompareString(control.Text, "2", TextCompare: false) == 0))
                     {
-                        control2.Visible = true;
-                        Class11.smethod_0(tlp, 0, cellPosition2.Row).Visible = true;
-                        Class11.smethod_0(tlp, 1, cellPosition2.Row).Visible = true;
-                        Class11.smethod_0(tlp, 2, cellPosition2.Row).Visible = true;
+                        control.Visible = true;
+                        Class11.smethod_0(tlp, 0, cellPosition.Row).Visible = true;
+                        Class11.smethod_0(tlp, 1, cellPosition.Row).Visible = true;
+                        Class11.smethod_0(tlp, 2, cellPosition.Row).Visible = true;
                     }
                 }
             }
             finally
             {
-                if (enumerator2 is IDisposable)
+                if (enumerator is IDisposable)
                 {
-                    (enumerator2 as IDisposable).Dispose();
+                    (enumerator as IDisposable).Dispose();
                 }
             }
         }
@@ -262,27 +262,27 @@ internal class ShowRound : Form
             return;
         }
 
-        IEnumerator enumerator3 = tlp.Controls.GetEnumerator();
+        IEnumerator cells = tlp.Controls.GetEnumerator();
         try
         {
-            while (enumerator3.MoveNext())
+            while (cells.MoveNext())
             {
-                Control control3 = (Control)enumerator3.Current;
-                TableLayoutPanelCellPosition cellPosition3 = tlp.GetCellPosition(control3);
-                if ((cellPosition3.Column == 0 || cellPosition3.Column == 1) && (Operators.CompareString(control3.Text, "3rd", TextCompare: false) == 0 || Operators.CompareString(control3.Text, "3", TextCompare: false) == 0))
+                Control cell = (Control)cells.Current;
+                TableLayoutPanelCellPosition position = tlp.GetCellPosition(cell);
+                if ((position.Column == 0 || position.Column == 1) && (Operators.CompareString(cell.Text, "3rd", TextCompare: false) == 0 || Operators.CompareString(cell.Text, "3", TextCompare: false) == 0))
                 {
-                    control3.Visible = true;
-                    Class11.smethod_0(tlp, 0, cellPosition3.Row).Visible = true;
-                    Class11.smethod_0(tlp, 1, cellPosition3.Row).Visible = true;
-                    Class11.smethod_0(tlp, 2, cellPosition3.Row).Visible = true;
+                    cell.Visible = true;
+                    Class11.smethod_0(tlp, 0, position.Row).Visible = true;
+                    Class11.smethod_0(tlp, 1, position.Row).Visible = true;
+                    Class11.smethod_0(tlp, 2, position.Row).Visible = true;
                 }
             }
         }
         finally
         {
-            if (enumerator3 is IDisposable)
+            if (cells is IDisposable)
             {
-                (enumerator3 as IDisposable).Dispose();
+                (cells as IDisposable).Dispose();
             }
         }
     }
