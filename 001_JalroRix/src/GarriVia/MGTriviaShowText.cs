@@ -501,7 +501,7 @@ internal class MGTriviaShowText : Form
 	[DebuggerStepThrough]
 	private void InitializeComponent()
 	{
-		System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(MGTriviaShowText));
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MGTriviaShowText));
 		DoubleBufferedPanel1 = new Class7();
 		DoubleBufferedTableLayoutPanel1 = new Class8();
 		TableLayoutPanel_body = new Class8();
@@ -683,7 +683,7 @@ internal class MGTriviaShowText : Form
 		WMP_player.Location = new System.Drawing.Point(878, 19);
 		WMP_player.Margin = new Padding(0);
 		WMP_player.Name = "WMP_player";
-		WMP_player.OcxState = (System.Windows.Forms.AxHost.State)componentResourceManager.GetObject("WMP_player.OcxState");
+		WMP_player.OcxState = (System.Windows.Forms.AxHost.State)resources.GetObject("WMP_player.OcxState");
 		WMP_player.Size = new System.Drawing.Size(193, 205);
 		WMP_player.TabIndex = 71;
 		WMP_player.Visible = false;
